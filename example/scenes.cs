@@ -145,14 +145,16 @@ public static class scenes {
 	}
 
 	// A gun inside the body, wired to its shot, and its muzzle just in front of the body, below
-	// the line of aim so that its own shots don't stand in the way of its ray.
+	// the line of aim so that shots don't stand in the way of rays; players' shots fly higher
+	// than enemies' so that the two don't meet head on.
 	static T gun<T>(GameObject owner, GameObject shot) where T : MonoBehaviour, new() {
 		GameObject gun = child("gun", new Vector3(0, 1.2f, 0.3f), owner);
 		T script = gun.AddComponent<T>();
 		gun.AddComponent<Light>();
 		gun.AddComponent<ParticleSystem>();
 		string kind = typeof(T).GetField("healPos") != null ? "heal" : "bullet";
-		set(script, kind + "Pos", child(kind + "Pos", new Vector3(0, -0.2f, 0.4f), gun).transform);
+		float below = owner.tag == "Player" ? 0.2f : 0.4f;
+		set(script, kind + "Pos", child(kind + "Pos", new Vector3(0, -below, 0.4f), gun).transform);
 		set(script, kind + "Prefab", shot);
 		return script;
 	}

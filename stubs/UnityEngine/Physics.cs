@@ -97,7 +97,8 @@ namespace UnityEngine {
 	public class CharacterController : Component {
 		public bool enabled { get; set; } = true;
 
-		// Moves unless the body would then overlap a solid collider that it did not overlap before.
+		// Moves unless the body would then overlap a solid collider that it did not overlap before;
+		// bodies with a Rigidbody (bullets) don't stop it.
 		public void Move(Vector3 motion) {
 			if (!enabled) {
 				return;
@@ -107,7 +108,7 @@ namespace UnityEngine {
 					continue;
 				}
 				foreach (Collider other in Engine.Colliders()) {
-					if (other.isTrigger || other.transform.root == transform.root) {
+					if (other.isTrigger || other.GetComponentInParent<Rigidbody>() != null || other.transform.root == transform.root) {
 						continue;
 					}
 					bool before = Physics.Overlap(own.min, own.max, other.min, other.max, -Physics.touch);

@@ -304,7 +304,7 @@ namespace UnityEngine {
 						continue;
 					}
 					bool trigger = a.isTrigger || b.isTrigger;
-					if (trigger || HasBody(a) || HasBody(b)) {
+					if (trigger || HasBody(a) != HasBody(b)) {
 						contacts.Add((a, b));
 						enters.Add((a, b, trigger));
 					}
@@ -326,7 +326,8 @@ namespace UnityEngine {
 		}
 
 		// Tests the body along its whole path of the frame; it stops where it first hits a solid
-		// collider.
+		// collider. Two bodies pass each other: with no gravity here, a bullet stopped by a hit
+		// would otherwise stay in the way of the shots after it.
 		static void MoveBody(Rigidbody body, List<(Collider, Collider, bool)> enters) {
 			Vector3 path = body.velocity * Time.deltaTime;
 			if (path.magnitude < 1e-7f) {
@@ -341,7 +342,7 @@ namespace UnityEngine {
 				}
 				Vector3 half = (own.max - own.min) / 2;
 				foreach (Collider other in Colliders()) {
-					if (other.isTrigger || other.transform.root == body.transform.root
+					if (other.isTrigger || HasBody(other) || other.transform.root == body.transform.root
 						|| contacts.Contains((own, other)) || contacts.Contains((other, own))) {
 						continue;
 					}
