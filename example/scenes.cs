@@ -144,9 +144,10 @@ public static class scenes {
 		return body;
 	}
 
-	// A gun inside the body, wired to its shot, and its muzzle just in front of the body, below
-	// the line of aim so that shots don't stand in the way of rays; players' shots fly higher
-	// than enemies' so that the two don't meet head on.
+	// A gun inside the body, wired to its shot, and its muzzle just in front of the body (far
+	// enough that a shot fired on the diagonal doesn't start inside the body's box), below the
+	// line of aim so that shots don't stand in the way of rays; players' shots fly higher than
+	// enemies' so that the two don't meet head on.
 	static T gun<T>(GameObject owner, GameObject shot) where T : MonoBehaviour, new() {
 		GameObject gun = child("gun", new Vector3(0, 1.2f, 0.3f), owner);
 		T script = gun.AddComponent<T>();
@@ -154,7 +155,7 @@ public static class scenes {
 		gun.AddComponent<ParticleSystem>();
 		string kind = typeof(T).GetField("healPos") != null ? "heal" : "bullet";
 		float below = owner.tag == "Player" ? 0.2f : 0.4f;
-		set(script, kind + "Pos", child(kind + "Pos", new Vector3(0, -below, 0.4f), gun).transform);
+		set(script, kind + "Pos", child(kind + "Pos", new Vector3(0, -below, 0.6f), gun).transform);
 		set(script, kind + "Prefab", shot);
 		return script;
 	}
