@@ -11,6 +11,10 @@ namespace UnityEngine {
 		internal virtual Vector3 min { get { return transform.position; } }
 		internal virtual Vector3 max { get { return transform.position; } }
 
+		internal bool hasBody {
+			get { return GetComponentInParent<Rigidbody>() != null; }
+		}
+
 		internal bool takesPart {
 			get { return enabled && !destroyed && gameObject.inScene && gameObject.activeInHierarchy; }
 		}
@@ -108,7 +112,7 @@ namespace UnityEngine {
 					continue;
 				}
 				foreach (Collider other in Engine.Colliders()) {
-					if (other.isTrigger || other.GetComponentInParent<Rigidbody>() != null || other.transform.root == transform.root) {
+					if (other.isTrigger || other.hasBody || other.transform.root == transform.root) {
 						continue;
 					}
 					bool before = Physics.Overlap(own.min, own.max, other.min, other.max, -Physics.touch);

@@ -304,7 +304,7 @@ namespace UnityEngine {
 						continue;
 					}
 					bool trigger = a.isTrigger || b.isTrigger;
-					if (trigger || HasBody(a) != HasBody(b)) {
+					if (trigger || a.hasBody != b.hasBody) {
 						contacts.Add((a, b));
 						enters.Add((a, b, trigger));
 					}
@@ -319,10 +319,6 @@ namespace UnityEngine {
 					SendAll(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
 				}
 			}
-		}
-
-		static bool HasBody(Collider c) {
-			return c.GetComponentInParent<Rigidbody>() != null;
 		}
 
 		// Tests the body along its whole path of the frame; it stops where it first hits a solid
@@ -342,7 +338,7 @@ namespace UnityEngine {
 				}
 				Vector3 half = (own.max - own.min) / 2;
 				foreach (Collider other in Colliders()) {
-					if (other.isTrigger || HasBody(other) || other.transform.root == body.transform.root
+					if (other.isTrigger || other.hasBody || other.transform.root == body.transform.root
 						|| contacts.Contains((own, other)) || contacts.Contains((other, own))) {
 						continue;
 					}
