@@ -82,7 +82,10 @@ public class playerTests {
 		GameObject target = general;
 		float distance = Vector3.Distance(two.transform.position, target.transform.position);
 		Assert.True(distance <= 7, "partner stops within 7, was " + distance);
-		Assert.True(GameObject.FindGameObjectsWithTag("playerBullet").Length > 0);
+		Vector3 toTarget = target.transform.position - two.transform.position;
+		Assert.True(Vector3.Dot(two.transform.forward, new Vector3(toTarget.x, 0, toTarget.z).normalized) > 0.99f);
+		GameObject shot = GameObject.FindGameObjectWithTag("playerBullet");
+		Assert.Equal("player2", shot.GetComponent<playerBulletScript>().getSourceHitName());
 		general.GetComponent<enemyGeneral>().count = 0;
 		game.run("2");
 		Assert.Equal("regroup", two.GetComponent<player_inactive_Movement>().status);

@@ -113,7 +113,9 @@ namespace UnityEngine {
 			}
 		}
 
-		// One frame of the given length in seconds; ui runs where the engine handles clicks.
+		// One frame of the given length in seconds; ui runs where the engine handles clicks. New
+		// scripts also start before the physics step, so that Start comes before their first
+		// collision message, as in the engine.
 		public static void Frame(float seconds, Action ui = null) {
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.timeSinceLevelLoad += Time.deltaTime;
