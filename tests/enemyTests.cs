@@ -7,13 +7,6 @@ public class enemyTests {
 
 	static GameObject one { get { return game.find("humanMake_Model_One"); } }
 
-	// Walks player one into wave 1's start trigger; the general spawns 15 units ahead facing it.
-	static void waveOne() {
-		game.start("Stage_1");
-		one.transform.position = new Vector3(0, 0, 9.5f);
-		game.run("1");
-	}
-
 	static GameObject enemy(string name) {
 		return game.find(name + "(Clone)");
 	}
@@ -32,7 +25,7 @@ public class enemyTests {
 
 	[Fact]
 	public void squadChasesTheSeenPlayerAndRegroupsWhenItIsGone() {
-		waveOne();
+		game.waveOne();
 		game.run("300");
 		GameObject general = enemy("enemyGeneral");
 		Assert.Equal("humanMake_Model_One", general.GetComponent<enemyGeneral>().getEnemyName());
@@ -51,7 +44,7 @@ public class enemyTests {
 
 	[Fact]
 	public void lieutenantRelaysAndSendsTheGuardsOnceTheGeneralIsDead() {
-		waveOne();
+		game.waveOne();
 		one.transform.position = new Vector3(-3, 0, 12);
 		GameObject lieutenant = enemy("enemyLieutenant");
 		GameObject general = enemy("enemyGeneral");
@@ -99,7 +92,7 @@ public class enemyTests {
 
 	[Fact]
 	public void healerFollowsHealsTheWoundedAndDies() {
-		waveOne();
+		game.waveOne();
 		onlyPlayerTwoFarAway();
 		game.run("300");
 		GameObject healer = enemy("enemyHealer");
@@ -136,7 +129,7 @@ public class enemyTests {
 
 	[Fact]
 	public void enemyGunsFireBurstsWithinFifteenAndStopBeyond() {
-		waveOne();
+		game.waveOne();
 		game.run("30");
 		GameObject general = enemy("enemyGeneral");
 		GameObject[] shots = GameObject.FindGameObjectsWithTag("enemyBullet");
@@ -191,7 +184,7 @@ public class enemyTests {
 
 	[Fact]
 	public void healthBarsFaceTheControlledPlayerAndShrinkByOneHit() {
-		waveOne();
+		game.waveOne();
 		game.run("1 Mouse0", "17");
 		Transform bar = enemy("enemyGeneral").GetComponentInChildren<enemyGeneralHealth>().transform;
 		Assert.Equal(0.999f, bar.GetComponent<Image>().fillAmount, 4);
@@ -200,7 +193,7 @@ public class enemyTests {
 		GameObject two = game.find("player2");
 		Assert.True(Vector3.Dot(bar.forward, (two.transform.position - bar.position).normalized) > 0.999f);
 
-		waveOne();
+		game.waveOne();
 		one.transform.position = new Vector3(3, 0, 12);
 		game.run("1 Mouse0", "17");
 		Assert.Equal(0.998f, enemy("enemyGuard_1").GetComponentInChildren<Image>().fillAmount, 4);

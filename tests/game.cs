@@ -31,6 +31,15 @@ static class game {
 		return screen;
 	}
 
+	// Walks player one into wave 1's start trigger; the wave comes with its general 15 units ahead,
+	// facing the player.
+	public static GameObject waveOne() {
+		start("Stage_1");
+		find("humanMake_Model_One").transform.position = new Vector3(0, 0, 9.5f);
+		run("1");
+		return find("enemyGeneral(Clone)");
+	}
+
 	public static GameObject find(string name) {
 		return GameObject.Find(name);
 	}

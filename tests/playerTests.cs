@@ -7,14 +7,6 @@ public class playerTests {
 	static GameObject one { get { return game.find("humanMake_Model_One"); } }
 	static GameObject two { get { return game.find("player2"); } }
 
-	// Walks player one into wave 1's start trigger, which brings the wave facing it.
-	static GameObject waveOne() {
-		game.start("Stage_1");
-		one.transform.position = new Vector3(0, 0, 9.5f);
-		game.run("1");
-		return game.find("enemyGeneral(Clone)");
-	}
-
 	[Fact]
 	public void functionKeysSwitchControlAndSurvivorIsTakenOver() {
 		game.start("Stage_1");
@@ -74,7 +66,7 @@ public class playerTests {
 		float gap = Vector3.Distance(one.transform.position, two.transform.position);
 		Assert.True(gap < 3 && gap > 2.9f, "partner stops within 3, was " + gap);
 
-		GameObject general = waveOne();
+		GameObject general = game.waveOne();
 		game.run("5 Mouse0");
 		Assert.Equal(general, one.GetComponentInChildren<playerOneShooting>().getEnemyPos());
 		game.run("1", "1 T", "240");
@@ -93,7 +85,7 @@ public class playerTests {
 
 	[Fact]
 	public void minigunFiresOnTheLightCycleOnlyWhileNotRunning() {
-		GameObject general = waveOne();
+		GameObject general = game.waveOne();
 		Transform barrel = game.find("minigun_barrel_1").transform;
 		Quaternion still = barrel.rotation;
 		game.run("20 Mouse0");
@@ -128,7 +120,7 @@ public class playerTests {
 
 	[Fact]
 	public void bulletsSparkOnHitsAndGoInTime() {
-		GameObject general = waveOne();
+		GameObject general = game.waveOne();
 		game.run("1 Mouse0");
 		GameObject shot = GameObject.FindGameObjectWithTag("playerBullet");
 		game.run("17");
@@ -157,7 +149,7 @@ public class playerTests {
 
 	[Fact]
 	public void enemyShotsCostHealthAndDeathShowsOnTheHud() {
-		waveOne();
+		game.waveOne();
 		game.run("120");
 		playerOneHealth health = one.GetComponent<playerOneHealth>();
 		int lost = 10000 - health.health;
