@@ -9,9 +9,8 @@ using UnityEngine.UI;
 /// </summary>
 public static class scenes {
 
-	// The buttons shown in the scene, and the panels that hold them.
+	// The buttons of the scene, and what each one calls when clicked.
 	public static Dictionary<GameObject, Action> buttons = new Dictionary<GameObject, Action>();
-	public static List<GameObject> panels = new List<GameObject>();
 
 	static GameObject playerBullet;
 	static GameObject enemyBullet;
@@ -25,7 +24,6 @@ public static class scenes {
 
 	static void mainMenu() {
 		buttons.Clear();
-		panels.Clear();
 		GameObject background = new GameObject("uiBGMain");
 		mainMenuPicker picker = new GameObject("mainMenu").AddComponent<mainMenuPicker>();
 		picker.uiBGMain = background;
@@ -81,7 +79,6 @@ public static class scenes {
 	// bullet prefabs.
 	static gameManager stage(string label) {
 		buttons.Clear();
-		panels.Clear();
 		genPlayerManager players = new GameObject("player_Manager").AddComponent<genPlayerManager>();
 		gameManager manager = new GameObject("gameManager").AddComponent<gameManager>();
 		Transform parent = manager.transform;
@@ -250,7 +247,6 @@ public static class scenes {
 
 	static Transform panel(string name, Transform parent, params (string, Action)[] actions) {
 		GameObject p = child(name, Vector3.zero, parent.gameObject);
-		panels.Add(p);
 		foreach ((string label, Action action) in actions) {
 			button(label, p.transform, action);
 		}
