@@ -41,7 +41,7 @@ public class enemyBullet : MonoBehaviour {
 		}
 		
 		// If the player is the target 
-		if (col.gameObject.tag == "player") {
+		if (col.gameObject.tag == "Player") {
 			myParticle.startColor = Color.red;
 			myParticle.Play();
 			halo.enabled = false;

@@ -67,6 +67,9 @@ public class enemyGeneral : MonoBehaviour {
 			// The lieutenant is looked up by name each frame, so the cached reference is only used
 			// while that object still exists.
 			lieutenantGeneralDistance = Vector3.Distance(transform.position, lieutenant.transform.position);
+		} else {
+			// A dead lieutenant can't pull the squad apart
+			lieutenantGeneralDistance = 0.0f;
 		}
 		
 		// If the hp of the general is less than or 

@@ -116,11 +116,13 @@ public class enemyGuard : MonoBehaviour {
 			}
 		}	
 
-		// If lieutenant exist but the guard does not have a target
-		if (lieutenant != null && enemyName == string.Empty) {
+		// If lieutenant exist; a guard without a target takes his
+		if (lieutenant != null) {
 			// Ignore other scripts targeting the guard and work 
 			// alone 
-			enemyName = lieutenant.GetComponent<enemyLieutenant> ().getEnemyName();
+			if (enemyName == string.Empty) {
+				enemyName = lieutenant.GetComponent<enemyLieutenant> ().getEnemyName();
+			}
 			
 			// Make sure enemyName isn't null or empty 
 			if (enemyName != null && enemyName != string.Empty) {
@@ -156,12 +158,14 @@ public class enemyGuard : MonoBehaviour {
 			}
 		}	
 
-		// If general exists but the guard has no target nor 
-		// does the lieutenant exist 
-		if (lieutenant == null && general != null && enemyName == string.Empty) {
+		// If general exists but the lieutenant does not; a guard
+		// without a target takes the general's
+		if (lieutenant == null && general != null) {
 			// Ignore other scripts targeting the guard and work 
 			// alone 
-			enemyName = general.GetComponent<enemyGeneral> ().getEnemyName();
+			if (enemyName == string.Empty) {
+				enemyName = general.GetComponent<enemyGeneral> ().getEnemyName();
+			}
 			if (enemyName != null && enemyName != string.Empty) {
 				// Predict the players path 
 				GameObject player = GameObject.Find(enemyName);

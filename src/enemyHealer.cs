@@ -56,10 +56,9 @@ public class enemyHealer : MonoBehaviour {
 						if (Vector3.Distance(healer.gameObject.transform.position, general.transform.position) > 7) {
 							healer.GetComponent<Animator>().SetBool("isRunning", true);
 					}
-						// This runs after the >7 check and clears isRunning whenever the distance
-						// is over 3, so the healer ends up walking even when it is far away.
+						// Over 3 units it walks, and runs only while over 7.
 						if (Vector3.Distance(healer.gameObject.transform.position, general.transform.position) > 3) {
-							healer.GetComponent<Animator>().SetBool("isRunning", false);
+							healer.GetComponent<Animator>().SetBool("isRunning", Vector3.Distance(healer.gameObject.transform.position, general.transform.position) > 7);
 							healer.GetComponent<Animator>().SetBool("isWalking", true);
 						}
 						healer.transform.LookAt(general.transform.position);
@@ -91,7 +90,7 @@ public class enemyHealer : MonoBehaviour {
 							healer.GetComponent<Animator>().SetBool("isRunning", true);
 						}
 						if (Vector3.Distance(healer.gameObject.transform.position, lieutenant.transform.position) > 3) {
-							healer.GetComponent<Animator>().SetBool("isRunning", false);
+							healer.GetComponent<Animator>().SetBool("isRunning", Vector3.Distance(healer.gameObject.transform.position, lieutenant.transform.position) > 7);
 							healer.GetComponent<Animator>().SetBool("isWalking", true);
 						}
 						healer.transform.LookAt(lieutenant.transform.position);
@@ -117,7 +116,7 @@ public class enemyHealer : MonoBehaviour {
 							healer.GetComponent<Animator>().SetBool("isRunning", true);
 						}
 						if (Vector3.Distance(healer.gameObject.transform.position, guardOne.transform.position) > 3) {
-							healer.GetComponent<Animator>().SetBool("isRunning", false);
+							healer.GetComponent<Animator>().SetBool("isRunning", Vector3.Distance(healer.gameObject.transform.position, guardOne.transform.position) > 7);
 							healer.GetComponent<Animator>().SetBool("isWalking", true);
 						}
 						healer.transform.LookAt(guardOne.transform.position);
@@ -143,7 +142,7 @@ public class enemyHealer : MonoBehaviour {
 							healer.GetComponent<Animator>().SetBool("isRunning", true);
 						}
 						if (Vector3.Distance(healer.gameObject.transform.position, guardTwo.transform.position) > 3) {
-							healer.GetComponent<Animator>().SetBool("isRunning", false);
+							healer.GetComponent<Animator>().SetBool("isRunning", Vector3.Distance(healer.gameObject.transform.position, guardTwo.transform.position) > 7);
 							healer.GetComponent<Animator>().SetBool("isWalking", true);
 						}
 						healer.transform.LookAt(guardTwo.transform.position);
@@ -190,9 +189,8 @@ public class enemyHealer : MonoBehaviour {
 		}
 		}
 		
-		// At exactly 0 hit points the healer keeps running. It is destroyed only once the count
-		// falls below 0.
-		if (count < 0) {
+		// The healer is destroyed once its hit points reach 0.
+		if (count <= 0) {
 			healer.SetDestination(transform.position);
 			Destroy(this.gameObject);
 		}

@@ -52,12 +52,11 @@ public class enemyHealerHealing : MonoBehaviour {
 				GameObject heal =  Instantiate(healPrefab, healPos.transform.position, healPos.transform.rotation) as GameObject;
 				Rigidbody rb = heal.GetComponent<Rigidbody>();
 				rb.AddForce(fwd * 50);
-				// Casts backward from the target, and if that hits the healer, adds a push back
-				// along the forward ray. The two forces are opposite and of equal size, so the net
-				// force cancels out.
+				// Casts backward from the target, and if that hits the healer, adds a second push
+				// along the forward ray.
 				if (Physics.Raycast(thisUnit.transform.position, backwd, out hit)) { 
 					if (hit.collider.gameObject.name == enemyHealer.name) {
-					rb.AddForce(backwd * 50);
+					rb.AddForce(-backwd * 50);
 					}
 				}
 				// Heal projectiles last half a second, the same as guard bullets.

@@ -31,8 +31,8 @@ public class playerBulletScript : MonoBehaviour {
             halo.enabled = (false);
             Destroy(gameObject, 0.1f);
         }
-        // This tag is lowercase "player", unlike "Player" used in the enemy raycast.
-        if(col.gameObject.tag == "player"){
+        // A hit on either player only puts the light out; no burst plays.
+        if(col.gameObject.tag == "Player"){
             halo.enabled = (false);
             Destroy(gameObject, 0.1f);
         }

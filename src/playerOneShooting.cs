@@ -90,6 +90,8 @@ public class playerOneShooting : MonoBehaviour
 			{
 				myLight.enabled = false;
 				
+				GetComponentInParent<AudioSource>().Stop();
+				
 				minigunBarrelOne.transform.Rotate (0, 0, 0 * Time.deltaTime);
 
 				minigunBarrelTwo.transform.Rotate (0, 0, 0 * Time.deltaTime);
@@ -185,7 +187,8 @@ public class playerOneShooting : MonoBehaviour
 	{
 		RaycastHit hit;
 		
-		float distance;
+		// Stays past the range when the ray finds no enemy, so the minigun winds down.
+		float distance = float.MaxValue;
 		
 		Vector3 fwd = transform.TransformDirection (Vector3.forward) * 7;
 		
@@ -239,22 +242,22 @@ public class playerOneShooting : MonoBehaviour
 						Destroy (bullet, 0.5f);
 					}
 				}
-				
-				if(distance > 10)
-				{
-					if(minigunSpin.isPlaying )
-					{
-						minigunSpin.Stop();
-					}
-					
-					myLight.range = 0;
-
-					minigunBarrelOne.transform.Rotate (0, 0, 0 * Time.deltaTime);
-				
-					minigunBarrelTwo.transform.Rotate (0, 0, 0 * Time.deltaTime);
-				}
 
 			}
+		}
+		
+		if(distance > 10)
+		{
+			if(minigunSpin.isPlaying )
+			{
+				minigunSpin.Stop();
+			}
+			
+			myLight.range = 0;
+
+			minigunBarrelOne.transform.Rotate (0, 0, 0 * Time.deltaTime);
+		
+			minigunBarrelTwo.transform.Rotate (0, 0, 0 * Time.deltaTime);
 		}
 	}
 	

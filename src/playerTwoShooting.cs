@@ -55,7 +55,15 @@ public class playerTwoShooting : MonoBehaviour
 		
 		if (playerAI.isActiveAndEnabled == true) 
 		{
-			pos = this.gameObject;
+			// The AI's target is player one's, the one its movement chases in attack.
+			GameObject playerOne = GameObject.Find("humanMake_Model_One");
+			
+			pos = null;
+			
+			if (playerOne != null)
+			{
+				pos = playerOne.GetComponentInChildren<playerOneShooting>().getEnemyPos();
+			}
 			
 			float distance = 0.0f;
 			
@@ -79,6 +87,8 @@ public class playerTwoShooting : MonoBehaviour
 			if(flag == "regroup")
 			{
 				myLight.enabled = false;
+				
+				GetComponentInParent<AudioSource>().Stop();
 
 			}
 		}
@@ -158,7 +168,8 @@ public class playerTwoShooting : MonoBehaviour
 	{
 		RaycastHit hit;
 		
-		float distance;
+		// Stays past the range when the ray finds no enemy, so the laser winds down.
+		float distance = float.MaxValue;
 		
 		Vector3 fwd = transform.TransformDirection (Vector3.forward) * 7;
 		
@@ -206,18 +217,18 @@ public class playerTwoShooting : MonoBehaviour
 					}
 				}
 				
-				if(distance > 7)
-				{
-					if(laserSFX.isPlaying )
-					{
-						laserSFX.Stop();
-					}
-					// Beyond 7 units the light range is zeroed, which restarts the ramp when
-					// firing resumes.
-					myLight.range = 0;
-				}
-				
 			}
+		}
+		
+		if(distance > 7)
+		{
+			if(laserSFX.isPlaying )
+			{
+				laserSFX.Stop();
+			}
+			// Beyond 7 units, or with no enemy in the line of fire, the light range is zeroed,
+			// which restarts the ramp when firing resumes.
+			myLight.range = 0;
 		}
 	}
 

@@ -207,11 +207,9 @@ public class player_inactive_Movement : MonoBehaviour{
 						anim.SetBool ("isWalking", false);
 						myAgent.SetDestination(transform.position);
 
-						// When the target is the other player, the look point keeps this body's x
-						// and z, so it only tips toward that height; otherwise it turns flat
-						// toward the enemy.
+						// It turns flat toward the target, the other player or an enemy.
 						if(enemyPos.name == playerTwo.name) {
-							myAgent.transform.LookAt(new Vector3(transform.position.x, enemyPos.transform.position.y, transform.position.z));
+							myAgent.transform.LookAt(new Vector3(enemyPos.transform.position.x, transform.position.y, enemyPos.transform.position.z));
 
 						}
 
@@ -262,7 +260,7 @@ public class player_inactive_Movement : MonoBehaviour{
 						myAgent.SetDestination(transform.position);
 
 						if(enemyPos.name == playerOne.name) {
-							myAgent.transform.LookAt(new Vector3(transform.position.x, enemyPos.transform.position.y, transform.position.z));
+							myAgent.transform.LookAt(new Vector3(enemyPos.transform.position.x, transform.position.y, enemyPos.transform.position.z));
 
 						}
 						
@@ -284,11 +282,12 @@ public class player_inactive_Movement : MonoBehaviour{
 		}
 		
 		
-		// Manual control. Mouse X times 2 gives the turn in degrees per frame.
+		// Manual control. Mouse X times 2 gives the turn in degrees per frame; with W held the
+		// walk below turns instead.
 		if(myAgent.enabled == false) {
 			
 			
-			if(Input.mousePresent) {
+			if(Input.mousePresent && !Input.GetKey(KeyCode.W)) {
 				
 				
 				horizontalMove = horizontalSpeed * Input.GetAxis ("Mouse X");

@@ -91,6 +91,27 @@ public class enemyTests {
 	}
 
 	[Fact]
+	public void guardKeepsChasingThePlayerItSawBesideTheLieutenant() {
+		game.start("Stage_1");
+		game.find("player2").transform.position = new Vector3(60, 0, -60);
+		one.transform.position = new Vector3(8, 0, 9.5f);
+		game.run("1");
+		GameObject guard = enemy("enemyGuard_2");
+		guard.transform.position = new Vector3(8, 0, 20);
+		guard.transform.rotation = Quaternion.Euler(0, 180, 0);
+		game.run("1");
+		Assert.Equal("humanMake_Model_One", guard.GetComponent<enemyGuard>().getEnemyName());
+		game.run("180");
+		float distance = gap(guard, one);
+		Assert.True(distance < 5 && distance > 4, "guard halts within 5, was " + distance);
+
+		one.transform.position = new Vector3(-6, 0, 9.5f);
+		game.run("240");
+		distance = gap(guard, one);
+		Assert.True(distance < 5 && distance > 4, "guard follows and halts within 5, was " + distance);
+	}
+
+	[Fact]
 	public void healerFollowsHealsTheWoundedAndDies() {
 		game.waveOne();
 		onlyPlayerTwoFarAway();
@@ -111,13 +132,20 @@ public class enemyTests {
 		Assert.True(guard.GetComponent<enemyGuard>().count > 250);
 		Assert.Equal(healer, healer.GetComponentInChildren<enemyHealerHealing>().getTargetName());
 
+		// A patient standing on a step: the ray back from its feet reaches the healer.
+		guard = enemy("enemyGuard_2");
+		guard.GetComponent<enemyGuard>().count = 200;
+		guard.transform.position = healer.transform.position + new Vector3(6, 0.5f, 0);
+		game.run("60");
+		Assert.True(guard.GetComponent<enemyGuard>().count > 200);
+
 		GameObject general = enemy("enemyGeneral");
 		general.GetComponent<enemyGeneral>().count = 400;
 		game.run("240");
 		Assert.Equal(0, (general.GetComponent<enemyGeneral>().count - 400) % 5);
 		Assert.True(general.GetComponent<enemyGeneral>().count > 400);
 
-		typeof(enemyHealer).GetField("count", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(healer.GetComponent<enemyHealer>(), 0);
+		typeof(enemyHealer).GetField("count", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(healer.GetComponent<enemyHealer>(), 1);
 		healer.transform.position = new Vector3(60, 0, -56);
 		game.find("player2").transform.rotation = Quaternion.identity;
 		game.run("2");
@@ -145,7 +173,7 @@ public class enemyTests {
 	}
 
 	[Fact]
-	public void enemyBulletsBurstBlackOnWallsAndGoInTime() {
+	public void enemyBulletsBurstBlackOnWallsRedOnPlayersAndGoInTime() {
 		game.start("Stage_1");
 		GameObject prefab = game.get<playerTriggerWaveOne>("Wave1TriggerStart").enemyGuardOnePref;
 		Object.Instantiate(prefab, new Vector3(0, 0, 44), Quaternion.Euler(0, 180, 0));
@@ -171,6 +199,19 @@ public class enemyTests {
 		game.run("29");
 		Assert.True(shot != null);
 		game.run("1");
+		Assert.True(shot == null);
+
+		game.start("Stage_1");
+		prefab = game.get<playerTriggerWaveOne>("Wave1TriggerStart").enemyGuardOnePref;
+		Object.Instantiate(prefab, new Vector3(0, 0, -5), Quaternion.Euler(0, 180, 0));
+		one.transform.position = new Vector3(0, 0, -10);
+		game.run("1");
+		shot = GameObject.FindGameObjectWithTag("enemyBullet");
+		game.run("6");
+		Assert.Equal(9998, one.GetComponent<playerOneHealth>().health);
+		Assert.Equal(Color.red, shot.GetComponent<ParticleSystem>().startColor);
+		Assert.False(shot.GetComponent<Halo>().enabled);
+		game.run("6");
 		Assert.True(shot == null);
 	}
 

@@ -47,6 +47,7 @@ public class playerTests {
 		game.run("1");
 		Assert.False(one.GetComponent<Animator>().GetBool("isWalking"));
 		Assert.False(one.GetComponent<Animator>().GetBool("isRunning"));
+		Assert.Matches(@"\* humanMake_Model_One [^\n]* facing=10\n", game.run("1 W MouseX=5"));
 
 		one.transform.position = new Vector3(0, 0, 36);
 		game.run("120 W");
@@ -71,6 +72,7 @@ public class playerTests {
 		Assert.Equal(general, one.GetComponentInChildren<playerOneShooting>().getEnemyPos());
 		game.run("1", "1 T", "240");
 		Assert.Equal("attack", two.GetComponent<player_inactive_Movement>().status);
+		Assert.Equal(general, two.GetComponentInChildren<playerTwoShooting>().getEnemyPos());
 		GameObject target = general;
 		float distance = Vector3.Distance(two.transform.position, target.transform.position);
 		Assert.True(distance <= 7, "partner stops within 7, was " + distance);
@@ -137,6 +139,16 @@ public class playerTests {
 		shot = GameObject.FindGameObjectWithTag("playerBullet");
 		game.run("12");
 		Assert.Equal(Color.black, shot.GetComponent<ParticleSystem>().startColor);
+
+		game.start("Stage_1");
+		two.transform.position = new Vector3(0, 0, 2.5f);
+		game.run("1 Mouse0");
+		shot = GameObject.FindGameObjectWithTag("playerBullet");
+		game.run("2");
+		Assert.False(shot.GetComponent<Halo>().enabled);
+		Assert.Equal(Color.white, shot.GetComponent<ParticleSystem>().startColor);
+		game.run("6");
+		Assert.True(shot == null);
 
 		game.start("Stage_1");
 		game.run("1 Mouse0");
