@@ -67,15 +67,25 @@ public class enemyTests {
 	}
 
 	[Fact]
-	public void guardsFollowTheLieutenantThenTheGeneralThenTheHealer() {
+	public void guardsChaseWhomTheySeeElseFollowTheLieutenantThenTheGeneralThenTheHealer() {
 		game.start("Stage_1");
 		game.find("player2").transform.position = new Vector3(60, 0, -60);
 		one.transform.position = new Vector3(8, 0, 9.5f);
 		game.run("1");
 		GameObject guard = enemy("enemyGuard_1");
+		GameObject chaser = enemy("enemyGuard_2");
+		chaser.transform.position = new Vector3(8, 0, 20);
+		chaser.transform.rotation = Quaternion.Euler(0, 180, 0);
 		game.run("120");
 		Assert.Equal("", guard.GetComponent<enemyGuard>().getEnemyName());
 		Assert.True(gap(guard, enemy("enemyLieutenant")) < 1);
+		Assert.Equal("humanMake_Model_One", chaser.GetComponent<enemyGuard>().getEnemyName());
+		float distance = gap(chaser, one);
+		Assert.True(distance < 5 && distance > 4, "guard halts within 5, was " + distance);
+		one.transform.position = new Vector3(-6, 0, 9.5f);
+		game.run("240");
+		distance = gap(chaser, one);
+		Assert.True(distance < 5 && distance > 4, "guard follows and halts within 5, was " + distance);
 
 		enemy("enemyLieutenant").GetComponent<enemyLieutenant>().count = 0;
 		enemy("enemyGeneral").transform.position = new Vector3(20, 0, 25);
@@ -88,27 +98,6 @@ public class enemyTests {
 		Vector3 before = guard.transform.position;
 		game.run("60");
 		Assert.True(guard.transform.position.x < before.x - 3);
-	}
-
-	[Fact]
-	public void guardKeepsChasingThePlayerItSawBesideTheLieutenant() {
-		game.start("Stage_1");
-		game.find("player2").transform.position = new Vector3(60, 0, -60);
-		one.transform.position = new Vector3(8, 0, 9.5f);
-		game.run("1");
-		GameObject guard = enemy("enemyGuard_2");
-		guard.transform.position = new Vector3(8, 0, 20);
-		guard.transform.rotation = Quaternion.Euler(0, 180, 0);
-		game.run("1");
-		Assert.Equal("humanMake_Model_One", guard.GetComponent<enemyGuard>().getEnemyName());
-		game.run("180");
-		float distance = gap(guard, one);
-		Assert.True(distance < 5 && distance > 4, "guard halts within 5, was " + distance);
-
-		one.transform.position = new Vector3(-6, 0, 9.5f);
-		game.run("240");
-		distance = gap(guard, one);
-		Assert.True(distance < 5 && distance > 4, "guard follows and halts within 5, was " + distance);
 	}
 
 	[Fact]
