@@ -15,6 +15,16 @@ public class enemyTests {
 		return Vector3.Distance(a.transform.position, b.transform.position);
 	}
 
+	// A guard 5 units in front of player one fires its first shot at him.
+	static GameObject guardFiresAtPlayerOne() {
+		game.start("Stage_1");
+		GameObject prefab = game.get<playerTriggerWaveOne>("Wave1TriggerStart").enemyGuardOnePref;
+		Object.Instantiate(prefab, new Vector3(0, 0, -5), Quaternion.Euler(0, 180, 0));
+		one.transform.position = new Vector3(0, 0, -10);
+		game.run("1");
+		return GameObject.FindGameObjectWithTag("enemyBullet");
+	}
+
 	// Player two takes over where no enemy can see it, and player one is removed.
 	static void onlyPlayerTwoFarAway() {
 		GameObject two = game.find("player2");
@@ -178,24 +188,14 @@ public class enemyTests {
 		game.run("1");
 		Assert.True(shot == null);
 
-		game.start("Stage_1");
-		prefab = game.get<playerTriggerWaveOne>("Wave1TriggerStart").enemyGuardOnePref;
-		Object.Instantiate(prefab, new Vector3(0, 0, -5), Quaternion.Euler(0, 180, 0));
-		one.transform.position = new Vector3(0, 0, -10);
-		game.run("1");
-		shot = GameObject.FindGameObjectWithTag("enemyBullet");
+		shot = guardFiresAtPlayerOne();
 		one.transform.position = new Vector3(20, 0, 0);
 		game.run("29");
 		Assert.True(shot != null);
 		game.run("1");
 		Assert.True(shot == null);
 
-		game.start("Stage_1");
-		prefab = game.get<playerTriggerWaveOne>("Wave1TriggerStart").enemyGuardOnePref;
-		Object.Instantiate(prefab, new Vector3(0, 0, -5), Quaternion.Euler(0, 180, 0));
-		one.transform.position = new Vector3(0, 0, -10);
-		game.run("1");
-		shot = GameObject.FindGameObjectWithTag("enemyBullet");
+		shot = guardFiresAtPlayerOne();
 		game.run("6");
 		Assert.Equal(9998, one.GetComponent<playerOneHealth>().health);
 		Assert.Equal(Color.red, shot.GetComponent<ParticleSystem>().startColor);
