@@ -84,7 +84,7 @@ public class playerTwoShooting : MonoBehaviour
 				shootAI();
 			}
 			
-			if(flag == "regroup")
+			if(flag == "regroup" || distance > 7)
 			{
 				myLight.enabled = false;
 				
