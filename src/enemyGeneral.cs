@@ -27,11 +27,6 @@ public class enemyGeneral : MonoBehaviour {
 	// other objects that are in the game 
 	private GameObject player;
 	
-	/// <summary>
-	/// Holds this object only so the child health bar can be given the starting health.
-	/// </summary>
-	private GameObject maxHp;
-	
 	// Use this for initialization 
 	void Start () {
 		// Find general AI component 
@@ -53,10 +48,9 @@ public class enemyGeneral : MonoBehaviour {
 		count = 1000;
 		
 		// Set the maximum health 
-		maxHp = this.gameObject;
 		// The bar divides each hit by this value, so it must be set before any damage arrives;
 		// 1000 hp makes one hit shrink the bar by 0.001.
-		maxHp.GetComponentInChildren<enemyGeneralHealth> ().setMaxHP ((float)count);
+		GetComponentInChildren<enemyGeneralHealth> ().setMaxHP (count);
 	}
 	
 	// Update is called once per frame
@@ -286,8 +280,7 @@ public class enemyGeneral : MonoBehaviour {
 			// Each player bullet removes one point; the bar shrinks by the same single point, and
 			// the shooter becomes the new target.
 			count--;
-			GameObject temp = this.gameObject;
-			temp.GetComponentInChildren<enemyGeneralHealth> ().setDamageTaken ();
+			GetComponentInChildren<enemyGeneralHealth> ().setDamageTaken ();
 			enemyName = col.gameObject.GetComponent<playerBulletScript>().getSourceHitName();
 		}
 		
@@ -295,8 +288,7 @@ public class enemyGeneral : MonoBehaviour {
 			// A healing beam adds 5 points with no cap at 1000, so health can exceed the starting
 			// maximum.
 			count += 5;
-			GameObject temp = this.gameObject;
-			temp.GetComponentInChildren<enemyGeneralHealth> ().setHealingTaken ();
+			GetComponentInChildren<enemyGeneralHealth> ().setHealingTaken ();
 		}
 	}
 	

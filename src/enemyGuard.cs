@@ -23,8 +23,8 @@ public class enemyGuard : MonoBehaviour {
 	// Count is the guards hp bar 
 	public int count;
 
-	private GameObject maxHpGuardOne;
-	private GameObject maxHpGuardTwo;
+	private GameObject guardOne;
+	private GameObject guardTwo;
 	
 	void Start () {
 		// Init general AI's 
@@ -42,17 +42,17 @@ public class enemyGuard : MonoBehaviour {
 		count = 500;
 		
 		// Set the maximum health 
-		maxHpGuardOne = GameObject.Find("enemyGuard_1(Clone)");
+		guardOne = GameObject.Find("enemyGuard_1(Clone)");
 		// Each guard finds out which of the two named clones it is, so that it sets only its own
 		// health bar.
-		maxHpGuardTwo = GameObject.Find("enemyGuard_2(Clone)");
+		guardTwo = GameObject.Find("enemyGuard_2(Clone)");
 		
-		if(this.gameObject == maxHpGuardOne){
-			maxHpGuardOne.GetComponentInChildren<enemyGuardOneHealth>().setMaxHP((float)count);
+		if(this.gameObject == guardOne){
+			guardOne.GetComponentInChildren<enemyGuardOneHealth>().setMaxHP(count);
 		}
 		
-		if(this.gameObject == maxHpGuardTwo){
-			maxHpGuardTwo.GetComponentInChildren<enemyGuardTwoHealth>().setMaxHP((float)count);
+		if(this.gameObject == guardTwo){
+			guardTwo.GetComponentInChildren<enemyGuardTwoHealth>().setMaxHP(count);
 		}
 	}
 	
@@ -236,14 +236,13 @@ public class enemyGuard : MonoBehaviour {
 			// One point lost per bullet; the matching bar is chosen by comparing against the two
 			// clone names, so a guard with another name changes no bar.
 			count--;
-			GameObject check = this.gameObject;
 			
-			if(check == GameObject.Find("enemyGuard_1(Clone)")){
-				check.GetComponentInChildren<enemyGuardOneHealth>().setDamageTaken();
+			if(gameObject == GameObject.Find("enemyGuard_1(Clone)")){
+				GetComponentInChildren<enemyGuardOneHealth>().setDamageTaken();
 			}
 			
-			if(check == GameObject.Find("enemyGuard_2(Clone)")){
-				check.GetComponentInChildren<enemyGuardTwoHealth>().setDamageTaken();
+			if(gameObject == GameObject.Find("enemyGuard_2(Clone)")){
+				GetComponentInChildren<enemyGuardTwoHealth>().setDamageTaken();
 			}
 			
 			enemyName = col.gameObject.GetComponent<playerBulletScript>().getSourceHitName();
@@ -254,14 +253,13 @@ public class enemyGuard : MonoBehaviour {
 		if (col.gameObject.tag == "healingBeam") {
 			// A healing beam adds 2 points to a guard, with no cap at 500.
 			count += 2;
-			GameObject check = this.gameObject;
 			
-			if(check == GameObject.Find("enemyGuard_1(Clone)")){
-				check.GetComponentInChildren<enemyGuardOneHealth>().setHealingTaken();
+			if(gameObject == GameObject.Find("enemyGuard_1(Clone)")){
+				GetComponentInChildren<enemyGuardOneHealth>().setHealingTaken();
 			}
 			
-			if(check == GameObject.Find("enemyGuard_2(Clone)")){
-				check.GetComponentInChildren<enemyGuardTwoHealth>().setHealingTaken();
+			if(gameObject == GameObject.Find("enemyGuard_2(Clone)")){
+				GetComponentInChildren<enemyGuardTwoHealth>().setHealingTaken();
 			}
 		}
 	}

@@ -19,7 +19,6 @@ public class enemyHealer : MonoBehaviour {
 	private int count;
 	private string enemyName;
 	public string teammate;
-	private GameObject maxHp;
 
 	// Use this for initialization
 	void Start () {
@@ -35,8 +34,7 @@ public class enemyHealer : MonoBehaviour {
 		// The healer starts with 400 hit points and loses 1 per player bullet. The same value sets
 		// the bar's scale.
 		count = 400;
-		maxHp = gameObject;
-		maxHp.GetComponentInChildren<enemyHealerHealth>().setMaxHP(count);
+		GetComponentInChildren<enemyHealerHealth>().setMaxHP(count);
 	}
 	
 	// Update is called once per frame
@@ -267,8 +265,7 @@ public class enemyHealer : MonoBehaviour {
 	void OnCollisionEnter(Collision col) {
 		if (col.gameObject.tag == "playerBullet") {
 			count--;
-			GameObject maxHp = gameObject;
-			maxHp.GetComponentInChildren<enemyHealerHealth>().setDamageTaken(); //Health visual for the healer
+			GetComponentInChildren<enemyHealerHealth>().setDamageTaken(); //Health visual for the healer
 			setEnemyName(col.gameObject.GetComponent<playerBulletScript>().getSourceHitName());
 		}
 	}

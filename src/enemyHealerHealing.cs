@@ -38,7 +38,6 @@ public class enemyHealerHealing : MonoBehaviour {
 
 	void healAI () {
 		RaycastHit hit;
-		GameObject thisUnit = unit;
 
 		// Healing needs the target within 10 units and directly in front of this object.
 		if (Vector3.Distance(enemyHealer.transform.position, unit.transform.position) < 10) {
@@ -54,7 +53,7 @@ public class enemyHealerHealing : MonoBehaviour {
 				rb.AddForce(fwd * 50);
 				// Casts backward from the target, and if that hits the healer, adds a second push
 				// along the forward ray.
-				if (Physics.Raycast(thisUnit.transform.position, backwd, out hit)) { 
+				if (Physics.Raycast(unit.transform.position, backwd, out hit)) { 
 					if (hit.collider.gameObject.name == enemyHealer.name) {
 					rb.AddForce(-backwd * 50);
 					}

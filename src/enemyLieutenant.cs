@@ -27,8 +27,6 @@ public class enemyLieutenant : MonoBehaviour {
 
     public int count;
 
-    GameObject maxHp;
-
     void Start(){
         general = GameObject.Find ("enemyGeneral(Clone)");
         guardOne = GameObject.Find ("enemyGuard_1(Clone)");
@@ -39,10 +37,9 @@ public class enemyLieutenant : MonoBehaviour {
         // Hit points; each player bullet takes 1 and each healing beam hit adds 3, so 700 means
         // 700 bullet hits from full.
         count = 700;
-        maxHp = this.gameObject;
         // Must run after count is set, since the bar scales each hit as a fraction of this
         // maximum.
-        maxHp.GetComponentInChildren<enemyLieutenantHealth> ().setMaxHP (count);
+        GetComponentInChildren<enemyLieutenantHealth> ().setMaxHP (count);
     }
 
 
@@ -128,14 +125,12 @@ public class enemyLieutenant : MonoBehaviour {
         // Recording the shooter's name is what turns an unseen hit into a chase target.
         if (col.gameObject.tag == "playerBullet") {
             count--;
-            GameObject health = this.gameObject;
-            health.GetComponentInChildren<enemyLieutenantHealth>().setDamageTaken();
+            GetComponentInChildren<enemyLieutenantHealth>().setDamageTaken();
             enemyName = col.gameObject.GetComponent<playerBulletScript>().getSourceHitName();
         }
         if (col.gameObject.tag == "healingBeam") {
             count += 3;
-            GameObject health = this.gameObject;
-            health.GetComponentInChildren<enemyLieutenantHealth>().setHealingTaken();
+            GetComponentInChildren<enemyLieutenantHealth>().setHealingTaken();
         }
     }
 
