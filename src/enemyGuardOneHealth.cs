@@ -3,18 +3,12 @@ using UnityEngine.UI;
 
 public class enemyGuardOneHealth : MonoBehaviour {
 	
-	private Vector3 lookPlayer;
-	private GameObject healthBar;
-	private GameObject activePlayer;
 	public GameObject visualHealth;
 	private Image visualHealthImg;
 	private float maxHp;
 	
 	// Use this for initialization
 	void Start () {
-		// Find the health bar 
-		healthBar = this.gameObject; 
-		
 		// Grab the image display component of the 
 		// health bar 
 		visualHealthImg = visualHealth.GetComponent<Image>();
@@ -28,9 +22,7 @@ public class enemyGuardOneHealth : MonoBehaviour {
 			if(GameObject.Find("humanMake_Model_One").GetComponent<NavMeshAgent>().isActiveAndEnabled == false){
 				// Find the player, position of his position and 
 				// set the gui to look at the position 
-				activePlayer = GameObject.Find("humanMake_Model_One");
-				lookPlayer = activePlayer.transform.position;
-				healthBar.transform.LookAt(lookPlayer);
+				transform.LookAt(GameObject.Find("humanMake_Model_One").transform.position);
 			}
 		}
 		
@@ -38,9 +30,7 @@ public class enemyGuardOneHealth : MonoBehaviour {
 			if(GameObject.Find("player2").GetComponent<NavMeshAgent>().isActiveAndEnabled == false){
 				// Find the player, position of his position and 
 				// set the gui to look at the position 
-				activePlayer = GameObject.Find("player2");
-				lookPlayer = activePlayer.transform.position;
-				healthBar.transform.LookAt(lookPlayer);
+				transform.LookAt(GameObject.Find("player2").transform.position);
 			}
 		}
 	}

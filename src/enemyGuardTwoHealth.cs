@@ -6,16 +6,12 @@ using UnityEngine.UI;
 /// </summary>
 public class enemyGuardTwoHealth : MonoBehaviour {
 
-    private Vector3 lookPlayer;
-    private GameObject healthBar;
-    private GameObject activePlayer;
     public GameObject visualHealth;
     private Image visualHealthImg;
     private float maxHp;
     
     // Use this for initialization
 	void Start () {
-        healthBar = gameObject;
         visualHealthImg = visualHealth.GetComponent<Image>();
 	}
 	
@@ -26,16 +22,12 @@ public class enemyGuardTwoHealth : MonoBehaviour {
             // A player counts as active when its NavMeshAgent is off. If both players qualify,
             // player2 is checked last and wins.
             if (GameObject.Find("humanMake_Model_One").GetComponent<NavMeshAgent>().isActiveAndEnabled == false) {
-                activePlayer = GameObject.Find("humanMake_Model_One");
-                lookPlayer = activePlayer.transform.position;
-                healthBar.transform.LookAt(lookPlayer);
+                transform.LookAt(GameObject.Find("humanMake_Model_One").transform.position);
             }
         }
         if (GameObject.Find("player2") != null) {
             if (GameObject.Find("player2").GetComponent<NavMeshAgent>().isActiveAndEnabled == false) {
-                activePlayer = GameObject.Find("player2");
-                lookPlayer = activePlayer.transform.position;
-                healthBar.transform.LookAt(lookPlayer);
+                transform.LookAt(GameObject.Find("player2").transform.position);
             }
         }
 	}

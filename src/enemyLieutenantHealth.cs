@@ -5,9 +5,6 @@ using UnityEngine.UI;
 /// World-space health bar over the lieutenant that turns toward whichever player is controlled.
 /// </summary>
 public class enemyLieutenantHealth : MonoBehaviour {
-    Vector3 lookPlayer;
-    GameObject healthBar;
-    GameObject activePlayer;
     public GameObject visualHealth;
     Image visualHealthImg;
 
@@ -15,7 +12,6 @@ public class enemyLieutenantHealth : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        healthBar = this.gameObject;
         visualHealthImg = visualHealth.GetComponent<Image>();
     }
 
@@ -26,15 +22,11 @@ public class enemyLieutenantHealth : MonoBehaviour {
         // The controlled player is the one whose NavMeshAgent is disabled; the other is AI-driven.
         if (GameObject.Find ("humanMake_Model_One") != null
             && !GameObject.Find ("humanMake_Model_One").GetComponent<NavMeshAgent> ().isActiveAndEnabled) {
-            activePlayer = GameObject.Find ("humanMake_Model_One");
-            lookPlayer = activePlayer.transform.position;
-            healthBar.transform.LookAt (lookPlayer);
+            transform.LookAt (GameObject.Find ("humanMake_Model_One").transform.position);
         }
         if (GameObject.Find ("player2") != null
                    && !GameObject.Find ("player2").GetComponent<NavMeshAgent> ().isActiveAndEnabled) {
-            activePlayer = GameObject.Find ("player2");
-            lookPlayer = activePlayer.transform.position;
-            healthBar.transform.LookAt (lookPlayer);
+            transform.LookAt (GameObject.Find ("player2").transform.position);
         }
     }
 
