@@ -18,14 +18,12 @@ public class playerTriggerWaveFourth : MonoBehaviour
 	
 	public GameObject enemyGuardOnePref, enemyGuardTwoPref;
 
-	/* GameObject types for collider and interaction */
-	private GameObject stageManager, myCollider;
+	/* GameObject for interaction */
+	private GameObject stageManager;
 	
 	void Start () 
 	{
 		stageManager = GameObject.Find ("stage1Manager");
-
-		myCollider = this.gameObject;
 	}
 	
 	/* method for spawing the enemies and their assigned respawn areas */
@@ -33,11 +31,11 @@ public class playerTriggerWaveFourth : MonoBehaviour
 	{
 		// Start trigger. On player contact it spawns the lieutenant, general, healer and both
 		// guards once.
-		if(col.gameObject.tag == "Player" && myCollider == GameObject.Find ("Wave4TriggerStart"))
+		if(col.gameObject.tag == "Player" && gameObject == GameObject.Find ("Wave4TriggerStart"))
 		{
 			// The trigger is lifted 5 units before the deferred Destroy, which moves it away from
 			// the player for the rest of this frame.
-			myCollider.transform.Translate (0, 5, 0);
+			transform.Translate (0, 5, 0);
 			
 			Instantiate (enemyLieutenantPref, enemyLieutenantSpPoint.transform.position ,enemyLieutenantSpPoint.transform.rotation);
 			
@@ -53,7 +51,7 @@ public class playerTriggerWaveFourth : MonoBehaviour
 		}
 		
 		/* for checking whether all enemies of the wave are defeated */
-		if(col.gameObject.tag == "Player" && myCollider == GameObject.Find ("Wave4TriggerEnd") && GameObject.Find ("enemyGeneral(Clone)") == null &&
+		if(col.gameObject.tag == "Player" && gameObject == GameObject.Find ("Wave4TriggerEnd") && GameObject.Find ("enemyGeneral(Clone)") == null &&
 		   GameObject.Find ("enemyLieutenant(Clone)") == null && GameObject.Find ("enemyHealer(Clone)") == null && GameObject.Find ("enemyGuard_1(Clone)") == null
 		   && GameObject.Find ("enemyGuard_2(Clone)") == null)
 		{
@@ -61,7 +59,7 @@ public class playerTriggerWaveFourth : MonoBehaviour
 			// name anywhere in the scene. The stage manager is then given 4.
 			stageManager.GetComponent<stageOneManager> ().setCountWaves(4);
 
-			myCollider.transform.Translate (0, 5, 0);
+			transform.Translate (0, 5, 0);
 			
 			Destroy (this.gameObject);
 		}

@@ -18,25 +18,23 @@ public class playerTriggerWaveOne : MonoBehaviour
 	
 	public GameObject enemyGuardOnePref, enemyGuardTwoPref;
 	
-	/* GameObject types for collider and interaction */
-	private GameObject stageManager, myCollider;
+	/* GameObject for interaction */
+	private GameObject stageManager;
 	
 	void Start () 
 	{
 		stageManager = GameObject.Find ("stage1Manager");
-		
-		myCollider = this.gameObject;
 	}
 	
 	void OnTriggerEnter (Collider col)
 	{
 		// Start trigger. It spawns all five enemies of the wave at their assigned points, then
 		// removes itself.
-		if(col.gameObject.tag == "Player" && myCollider == GameObject.Find ("Wave1TriggerStart"))
+		if(col.gameObject.tag == "Player" && gameObject == GameObject.Find ("Wave1TriggerStart"))
 		{
 			// The trigger is raised 5 units so it leaves the player's reach before Destroy takes
 			// effect at the end of the frame.
-			myCollider.transform.Translate (0, 5, 0);
+			transform.Translate (0, 5, 0);
 
 			Instantiate (enemyLieutenantPref, enemyLieutenantSpPoint.transform.position ,enemyLieutenantSpPoint.transform.rotation);
 
@@ -51,7 +49,7 @@ public class playerTriggerWaveOne : MonoBehaviour
 			Destroy (this.gameObject);
 		}
 
-		if(col.gameObject.tag == "Player" && myCollider == GameObject.Find ("Wave1TriggerEnd") && GameObject.Find ("enemyGeneral(Clone)") == null &&
+		if(col.gameObject.tag == "Player" && gameObject == GameObject.Find ("Wave1TriggerEnd") && GameObject.Find ("enemyGeneral(Clone)") == null &&
 		   GameObject.Find ("enemyLieutenant(Clone)") == null && GameObject.Find ("enemyHealer(Clone)") == null && GameObject.Find ("enemyGuard_1(Clone)") == null
 		   && GameObject.Find ("enemyGuard_2(Clone)") == null)
 		{
@@ -59,7 +57,7 @@ public class playerTriggerWaveOne : MonoBehaviour
 			// name. The stage manager records wave 1.
 			stageManager.GetComponent<stageOneManager> ().setCountWaves(1);
 
-			myCollider.transform.Translate (0, 5, 0);
+			transform.Translate (0, 5, 0);
 
 			Destroy (this.gameObject);
 		}

@@ -18,25 +18,23 @@ public class playerTriggerWaveThree : MonoBehaviour
 	
 	public GameObject enemyGuardOnePref, enemyGuardTwoPref;
 	
-	/* GameObject types for collider and interaction */
-	private GameObject stageManager, myCollider;
+	/* GameObject for interaction */
+	private GameObject stageManager;
 	
 	void Start () 
 	{
 		stageManager = GameObject.Find ("stage1Manager");
-		
-		myCollider = this.gameObject;
 	}
 	
 	void OnTriggerEnter (Collider col)
 	{ 
 		// Start trigger. Touching it spawns the five enemies once, because the trigger destroys
 		// itself.
-		if(col.gameObject.tag == "Player" && myCollider == GameObject.Find ("Wave3TriggerStart"))
+		if(col.gameObject.tag == "Player" && gameObject == GameObject.Find ("Wave3TriggerStart"))
 		{
 			// Lifting the trigger 5 units takes it away from the player before the deferred
 			// Destroy removes it.
-			myCollider.transform.Translate (0, 5, 0);
+			transform.Translate (0, 5, 0);
 			
 			Instantiate (enemyLieutenantPref, enemyLieutenantSpPoint.transform.position ,enemyLieutenantSpPoint.transform.rotation);
 			
@@ -51,7 +49,7 @@ public class playerTriggerWaveThree : MonoBehaviour
 			Destroy (this.gameObject);
 		}
 		
-		if(col.gameObject.tag == "Player" && myCollider == GameObject.Find ("Wave3TriggerEnd") && GameObject.Find ("enemyGeneral(Clone)") == null &&
+		if(col.gameObject.tag == "Player" && gameObject == GameObject.Find ("Wave3TriggerEnd") && GameObject.Find ("enemyGeneral(Clone)") == null &&
 		   GameObject.Find ("enemyLieutenant(Clone)") == null && GameObject.Find ("enemyHealer(Clone)") == null && GameObject.Find ("enemyGuard_1(Clone)") == null
 		   && GameObject.Find ("enemyGuard_2(Clone)") == null)
 		{
@@ -59,7 +57,7 @@ public class playerTriggerWaveThree : MonoBehaviour
 			// then records wave 3.
 			stageManager.GetComponent<stageOneManager> ().setCountWaves(3);
 
-			myCollider.transform.Translate (0, 5, 0);
+			transform.Translate (0, 5, 0);
 			
 			Destroy (this.gameObject);
 		}

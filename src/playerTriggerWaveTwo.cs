@@ -18,14 +18,12 @@ public class playerTriggerWaveTwo : MonoBehaviour
 	
 	public GameObject enemyGuardOnePref, enemyGuardTwoPref;
 	
-	/* GameObject types for collider and interaction */
-	private GameObject stageManager, myCollider;
+	/* GameObject for interaction */
+	private GameObject stageManager;
 	
 	void Start () 
 	{
 		stageManager = GameObject.Find ("stage1Manager");
-		
-		myCollider = this.gameObject;
 	}
 
 	/* method for spawing the enemies and their assigned respawn areas */
@@ -33,11 +31,11 @@ public class playerTriggerWaveTwo : MonoBehaviour
 	{
 		// Start trigger. Player contact spawns the lieutenant, general, healer and two guards,
 		// then the trigger is removed.
-		if(col.gameObject.tag == "Player" && myCollider == GameObject.Find ("Wave2TriggerStart"))
+		if(col.gameObject.tag == "Player" && gameObject == GameObject.Find ("Wave2TriggerStart"))
 		{
 			// Raised 5 units first, so the trigger is out of the player's way for the rest of the
 			// frame before Destroy completes.
-			myCollider.transform.Translate (0, 5, 0);
+			transform.Translate (0, 5, 0);
 			
 			Instantiate (enemyLieutenantPref, enemyLieutenantSpPoint.transform.position ,enemyLieutenantSpPoint.transform.rotation);
 			
@@ -53,7 +51,7 @@ public class playerTriggerWaveTwo : MonoBehaviour
 		}
 		
 		/* for checking whether all enemies of the wave are defeated */
-		if(col.gameObject.tag == "Player" && myCollider == GameObject.Find ("Wave2TriggerEnd") && GameObject.Find ("enemyGeneral(Clone)") == null &&
+		if(col.gameObject.tag == "Player" && gameObject == GameObject.Find ("Wave2TriggerEnd") && GameObject.Find ("enemyGeneral(Clone)") == null &&
 		   GameObject.Find ("enemyLieutenant(Clone)") == null && GameObject.Find ("enemyHealer(Clone)") == null && GameObject.Find ("enemyGuard_1(Clone)") == null
 		   && GameObject.Find ("enemyGuard_2(Clone)") == null)
 		{
@@ -61,7 +59,7 @@ public class playerTriggerWaveTwo : MonoBehaviour
 			// even one left from another wave. The stage manager records wave 2.
 			stageManager.GetComponent<stageOneManager> ().setCountWaves(2);
 
-			myCollider.transform.Translate (0, 5, 0);
+			transform.Translate (0, 5, 0);
 			
 			Destroy (this.gameObject);
 		}
