@@ -10,9 +10,7 @@ public class genPlayerManager : MonoBehaviour {
     public GameObject playerTwo;
 
     public Camera plOneCam;
-    Vector3 plOneCamPos;
     public Camera plTwoCam;
-    Vector3 plTwoCamPos;
 
     public CharacterController ctrlPlayerOne;
     public CharacterController ctrlPlayerTwo;
@@ -20,15 +18,13 @@ public class genPlayerManager : MonoBehaviour {
     public bool setAlivePlOne = true;
     public bool setAlivePlTwo = true;
 
-    GameObject lastPlayerActiveCam;
     Camera gameOverCam;
 
 	void Start () {
-        lastPlayerActiveCam = GameObject.Find("GameOverCamera");
-        gameOverCam = lastPlayerActiveCam.GetComponent<Camera>();
+        gameOverCam = GameObject.Find("GameOverCamera").GetComponent<Camera>();
         // The game-over camera is parked at the origin until a survivor's camera position is
         // copied onto it.
-        gameOverCam.transform.position = new Vector3(0,0,0);
+        gameOverCam.transform.position = Vector3.zero;
     }
 	// Update is called once per frame
 	void Update () {
@@ -43,40 +39,38 @@ public class genPlayerManager : MonoBehaviour {
             // the character.
             if (playerOne.GetComponent<NavMeshAgent> ().isActiveAndEnabled) {
                 playerOne.GetComponent<NavMeshAgent> ().enabled = false;
-                ctrlPlayerOne.GetComponent<CharacterController>().enabled = true;
+                ctrlPlayerOne.enabled = true;
             }
-            ctrlPlayerTwo.GetComponent<CharacterController>().enabled = false;
+            ctrlPlayerTwo.enabled = false;
             playerTwo.GetComponent<NavMeshAgent> ().enabled = true;
         }
         //pick player two all alive.
         if (Input.GetKeyDown (KeyCode.F2) && setAlivePlTwo && setAlivePlOne) {
             plTwoCam.enabled = true;
             plOneCam.enabled = false;
-            Animator plOneAnime = playerTwo.GetComponent<Animator>();
-            plOneAnime.SetBool ("isWalking", false);
-            plOneAnime.SetBool ("isRunning", false);
+            Animator plTwoAnime = playerTwo.GetComponent<Animator>();
+            plTwoAnime.SetBool ("isWalking", false);
+            plTwoAnime.SetBool ("isRunning", false);
             if (playerTwo.GetComponent<NavMeshAgent> ().isActiveAndEnabled) {
                 playerTwo.GetComponent<NavMeshAgent> ().enabled = false;
-                ctrlPlayerTwo.GetComponent<CharacterController>().enabled = true;
+                ctrlPlayerTwo.enabled = true;
             }
-            ctrlPlayerOne.GetComponent<CharacterController>().enabled = false;
+            ctrlPlayerOne.enabled = false;
             playerOne.GetComponent<NavMeshAgent> ().enabled = true;
         }
         //only player two left.
         if (playerOne == null && playerTwo != null) {
             plTwoCam.enabled = true;
-            plTwoCamPos = plTwoCam.transform.position;
-            gameOverCam.transform.position = plTwoCamPos;
+            gameOverCam.transform.position = plTwoCam.transform.position;
             playerTwo.GetComponent<NavMeshAgent> ().enabled = false;
-            ctrlPlayerTwo.GetComponent<CharacterController>().enabled = true;
+            ctrlPlayerTwo.enabled = true;
         }
         //only player one left.
         if (playerTwo == null && playerOne != null) {
             plOneCam.enabled = true;
-            plOneCamPos = plOneCam.transform.position;
-            gameOverCam.transform.position = plOneCamPos;
+            gameOverCam.transform.position = plOneCam.transform.position;
             playerOne.GetComponent<NavMeshAgent>().enabled = false;
-            ctrlPlayerOne.GetComponent<CharacterController>().enabled = true;
+            ctrlPlayerOne.enabled = true;
         }
         //both players are dead.
         if (playerOne == null && playerTwo == null) {
