@@ -9,7 +9,7 @@ public class playerOneHealth : MonoBehaviour {
     public int health;
     public float initHealth;
     string enemyName;
-    GameObject aliveState;
+    GameObject playerManager;
 
     void Start () {
         if (Application.loadedLevelName == "Stage_1") {
@@ -21,7 +21,7 @@ public class playerOneHealth : MonoBehaviour {
             initHealth = health;
         }
         enemyName = string.Empty;
-        aliveState = GameObject.Find ("player_Manager");
+        playerManager = GameObject.Find ("player_Manager");
     }
 
     void Update () {
@@ -29,7 +29,7 @@ public class playerOneHealth : MonoBehaviour {
         //sets alive state false to prompt manager for control switch
         if (health <= 0) {
             // Flagging death first lets genPlayerManager hand control to the other character.
-            aliveState.GetComponent<genPlayerManager>().setAlivePlOne = false;
+            playerManager.GetComponent<genPlayerManager>().setAlivePlOne = false;
             Destroy (GameObject.Find("humanMake_Model_One"));
         }
     }
@@ -48,7 +48,6 @@ public class playerOneHealth : MonoBehaviour {
 
     public GameObject getEnemyByHit(){
         // Returns null if no name was recorded yet or the shooter no longer exists.
-        GameObject temp = GameObject.Find (enemyName);
-        return temp;
+        return GameObject.Find (enemyName);
     }
 }

@@ -2,9 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class playerOneLogo : MonoBehaviour {
-    string health;
     GameObject playerOne;
-    playerOneHealth initHealth;
+    playerOneHealth playerHealth;
 
     Text msg;
 
@@ -14,20 +13,17 @@ public class playerOneLogo : MonoBehaviour {
 	void Start () {
         msg = GameObject.Find ("playerOneHealthLogo").GetComponent<Text>();
         playerOne = GameObject.Find ("humanMake_Model_One");
-        initHealth = playerOne.GetComponent<playerOneHealth>();
-        health = "HP: " + initHealth.health + "/";
-        msg.text = health;
+        playerHealth = playerOne.GetComponent<playerOneHealth>();
+        msg.text = "HP: " + playerHealth.health + "/";
 	}
 
 	void Update () {
         if (playerOne != null) {
-            health = "HP: " + initHealth.health + "/" + initHealth.initHealth;
-            msg.text = health;
+            msg.text = "HP: " + playerHealth.health + "/" + playerHealth.initHealth;
         }
         if (playerOne == null) {
             // The maximum is fixed text here and has to match the 10000 set in playerOneHealth.
-            health = "HP:0/10000";
-            msg.text = health;
+            msg.text = "HP:0/10000";
         }
     }
 

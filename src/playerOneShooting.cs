@@ -24,7 +24,7 @@ public class playerOneShooting : MonoBehaviour
 	
 	private GameObject pos;
 	
-	private player_inactive_Movement getStatus;
+	private player_inactive_Movement movement;
 	
 	private string flag;
 
@@ -45,14 +45,14 @@ public class playerOneShooting : MonoBehaviour
 		
 		// The status string on the parent's player_inactive_Movement controls AI firing. Update
 		// reads it again every frame.
-		getStatus = GetComponentInParent<player_inactive_Movement>();
+		movement = GetComponentInParent<player_inactive_Movement>();
 		
-		flag = getStatus.status;
+		flag = movement.status;
 	}
 	
 	void Update () 
 	{
-		flag = getStatus.status;
+		flag = movement.status;
 	
 		// With the agent disabled, the player steers this character, so the shared target comes
 		// from the mouse-driven shoot().

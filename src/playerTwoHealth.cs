@@ -11,7 +11,7 @@ public class playerTwoHealth : MonoBehaviour
 	
 	private string enemyName;
 	
-	private GameObject aliveState;
+	private GameObject playerManager;
 
 	void Start()
 	{
@@ -32,7 +32,7 @@ public class playerTwoHealth : MonoBehaviour
 		
 		enemyName = string.Empty;
 		
-		aliveState = GameObject.Find ("player_Manager");
+		playerManager = GameObject.Find ("player_Manager");
 	}
 	
 	void Update()
@@ -42,7 +42,7 @@ public class playerTwoHealth : MonoBehaviour
 		{
 			// This is checked every frame, so it runs again on each frame while health stays at or
 			// below zero.
-			aliveState.GetComponent<genPlayerManager> ().setAlivePlTwo = false;
+			playerManager.GetComponent<genPlayerManager> ().setAlivePlTwo = false;
 			
 			Destroy (GameObject.Find ("player2"));
 		}
@@ -70,8 +70,6 @@ public class playerTwoHealth : MonoBehaviour
 	public GameObject getEnemyByHit()
 	{
 		// Returns null when no object has the recorded name.
-		GameObject myEnemy = GameObject.Find(enemyName);
-
-		return myEnemy;
+		return GameObject.Find(enemyName);
 	}
 }

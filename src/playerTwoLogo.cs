@@ -4,11 +4,9 @@ using UnityEngine.UI;
 public class playerTwoLogo : MonoBehaviour {
 	/* variable declarations */
 	
-	private string health;
-	
 	private GameObject playerTwo;
 	
-	private playerTwoHealth initHealth;
+	private playerTwoHealth playerHealth;
 	
 	private Text msg;
 	
@@ -18,12 +16,10 @@ public class playerTwoLogo : MonoBehaviour {
 		
 		playerTwo = GameObject.Find ("player2");
 		
-		initHealth = playerTwo.GetComponent<playerTwoHealth> ();
+		playerHealth = playerTwo.GetComponent<playerTwoHealth> ();
 		
 		// Start shows only the current value. Update adds the maximum from the next frame on.
-		health = "HP: " + initHealth.health + "/";
-		
-		msg.text = health;
+		msg.text = "HP: " + playerHealth.health + "/";
 	}
 	
 	void Update () 
@@ -31,18 +27,14 @@ public class playerTwoLogo : MonoBehaviour {
 		/* for determining the current health of our player */
 		if (playerTwo != null) 
 		{
-			health = "HP: " + initHealth.health + "/" + initHealth.initHealth;
-			
-			msg.text = health;
+			msg.text = "HP: " + playerHealth.health + "/" + playerHealth.initHealth;
 		}
 		
 		/* player 2 is still dead so far.. */
 		if (playerTwo == null) 
 		{
 			// Fixed text that matches the 4000 both stages assign.
-			health = "HP:0/4000";
-			
-			msg.text = health;
+			msg.text = "HP:0/4000";
 		}
 	}
 }

@@ -20,7 +20,7 @@ public class playerTwoShooting : MonoBehaviour
 	
 	private GameObject pos;
 	
-	private player_inactive_Movement getStatus;
+	private player_inactive_Movement movement;
 	
 	private string flag;
 	
@@ -36,14 +36,14 @@ public class playerTwoShooting : MonoBehaviour
 		
 		setEnemyPos (pos);
 		
-		getStatus = GetComponentInParent<player_inactive_Movement>();
+		movement = GetComponentInParent<player_inactive_Movement>();
 		
-		flag = getStatus.status;
+		flag = movement.status;
 	}
 	
 	void Update () 
 	{
-		flag = getStatus.status;
+		flag = movement.status;
 		
 		// With the agent disabled, the target comes from mouse firing in shoot().
 		if (playerAI.isActiveAndEnabled == false) 
