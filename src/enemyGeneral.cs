@@ -86,7 +86,7 @@ public class enemyGeneral : MonoBehaviour {
 		if(healer != null){
 			// Once health is back above 500 the healer is released by pointing it at itself, but
 			// only if it was still aiding the general.
-			if(healer.GetComponentInChildren<enemyHealerHealing>().getTargetName() == general.gameObject && 
+			if(healer.GetComponentInChildren<enemyHealerHealing>().getAidTarget() == general.gameObject && 
 			   count > 500 && healer != null){
 				healer.GetComponentInChildren<enemyHealerHealing>().setAidTarget(healer, false);
 			}

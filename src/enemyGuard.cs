@@ -72,7 +72,7 @@ public class enemyGuard : MonoBehaviour {
 		}
 		
 		if(healer != null){
-			if(healer.GetComponentInChildren<enemyHealerHealing>().getTargetName() == guard.gameObject && 
+			if(healer.GetComponentInChildren<enemyHealerHealing>().getAidTarget() == guard.gameObject && 
 			   count > 250 && healer != null){
 				healer.GetComponentInChildren<enemyHealerHealing>().setAidTarget(healer, false);
 			}

@@ -31,7 +31,7 @@ public class enemyGuardShooting : MonoBehaviour {
 		RaycastHit hit;
 		// The length of 12 only matters as bullet force, since Physics.Raycast with no distance
 		// argument casts an unlimited distance.
-		Vector3 fwd = transform.TransformDirection(Vector3.forward) * 12; //how far the raycast will go
+		Vector3 fwd = transform.TransformDirection(Vector3.forward) * 12;
 		float distance; //distance to an object raycast has hit
         AudioSource shotSound = GetComponentInParent<AudioSource>();
 

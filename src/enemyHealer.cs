@@ -41,9 +41,9 @@ public class enemyHealer : MonoBehaviour {
 	void Update () {
 		// The healing target defaults to the healer's own object, and the comparison with the
 		// agent component skips nothing, so this block runs whenever the healer's agent is active.
-		if ((healer.isActiveAndEnabled == true) && ((healer.GetComponentInChildren<enemyHealerHealing>().getTargetName()) != null) 
-		    && (healer.GetComponentInChildren<enemyHealerHealing>().getTargetName()) != healer) {
-			teammate = ((healer.GetComponentInChildren<enemyHealerHealing>().getTargetName())).name;
+		if ((healer.isActiveAndEnabled == true) && ((healer.GetComponentInChildren<enemyHealerHealing>().getAidTarget()) != null) 
+		    && (healer.GetComponentInChildren<enemyHealerHealing>().getAidTarget()) != healer) {
+			teammate = ((healer.GetComponentInChildren<enemyHealerHealing>().getAidTarget())).name;
 			if (GameObject.Find(teammate) != null) {
 			if (GameObject.Find(teammate) != null &&
 			    (GameObject.Find(teammate)) == general) {

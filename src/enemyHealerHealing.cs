@@ -70,7 +70,7 @@ public class enemyHealerHealing : MonoBehaviour {
 		requestAid = needHeal;
 	}
 
-	public GameObject getTargetName(){
+	public GameObject getAidTarget(){
 		return unit;
 	}
 

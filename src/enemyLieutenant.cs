@@ -10,7 +10,7 @@ public class enemyLieutenant : MonoBehaviour {
     GameObject guardOne;
     GameObject guardTwo;
     GameObject healer;
-    GameObject tempPl;
+    GameObject player;
 
     NavMeshAgent lieutenant;
 
@@ -55,14 +55,14 @@ public class enemyLieutenant : MonoBehaviour {
         }
         // Once back above 350 the healer is pointed at itself, but only if it was aiding this
         // lieutenant, so another unit's request is not cancelled.
-        if(healer != null && healer.GetComponentInChildren<enemyHealerHealing>().getTargetName() == lieutenant.gameObject && count > 350 && healer != null){
+        if(healer != null && healer.GetComponentInChildren<enemyHealerHealing>().getAidTarget() == lieutenant.gameObject && count > 350 && healer != null){
             healer.GetComponentInChildren<enemyHealerHealing>().setAidTarget(healer, false);
         }
         //if general gets detection from one of his units.
         if (enemyName != null && enemyName != string.Empty) {
-            tempPl = GameObject.Find (enemyName);
-            if(general != null && tempPl != null){
-            general.GetComponent<enemyGeneral> ().setEnemyName(tempPl.name);
+            player = GameObject.Find (enemyName);
+            if(general != null && player != null){
+            general.GetComponent<enemyGeneral> ().setEnemyName(player.name);
             }
         } 
         // The general's current target overrides the local one, keeping every unit on the same
@@ -70,7 +70,7 @@ public class enemyLieutenant : MonoBehaviour {
         if (general != null && general.GetComponent<enemyGeneral> ().getEnemyName () != null
             && general.GetComponent<enemyGeneral> ().getEnemyName () != string.Empty) {
             enemyName = general.GetComponent<enemyGeneral> ().getEnemyName ();
-            tempPl = GameObject.Find (enemyName);
+            player = GameObject.Find (enemyName);
         }
         //general is destroyed.
         if (general == null && isActiveAndEnabled) {
@@ -79,24 +79,24 @@ public class enemyLieutenant : MonoBehaviour {
             lieutenant.SetDestination (this.transform.position);
             //pick hostile
             if (guardOne && guardOne.GetComponent<NavMeshAgent> ().isActiveAndEnabled && tempTarget != null) {
-                // tempPl is only set when a name resolved earlier, so this distance relies on that
-                // earlier lookup having found the player.
-                playerDistanceOne = Vector3.Distance (guardOne.transform.position, tempPl.transform.position);
+                // The player field is only set when a name resolved earlier, so this distance relies
+                // on that earlier lookup having found the player.
+                playerDistanceOne = Vector3.Distance (guardOne.transform.position, player.transform.position);
                 guardOne.gameObject.GetComponent<Animator> ().SetBool ("isWalking", true);
                 guardOne.GetComponent<NavMeshAgent> ().SetDestination (tempTarget.transform.position);
                 // Inside 5 units the guard stops and faces the player instead of walking into it.
                 if (playerDistanceOne < 5) {
-                    guardOne.transform.LookAt (tempPl.transform.position);
+                    guardOne.transform.LookAt (player.transform.position);
                     guardOne.gameObject.GetComponent<Animator> ().SetBool ("isWalking", false);
                     guardOne.GetComponent<NavMeshAgent> ().SetDestination (guardOne.transform.position);
                 }
             }
             if (guardTwo && guardTwo.GetComponent<NavMeshAgent> ().isActiveAndEnabled && tempTarget != null) {
-                playerDistanceTwo = Vector3.Distance (guardTwo.transform.position, tempPl.transform.position);
+                playerDistanceTwo = Vector3.Distance (guardTwo.transform.position, player.transform.position);
                 guardTwo.gameObject.GetComponent<Animator> ().SetBool ("isWalking", true);
                 guardTwo.GetComponent<NavMeshAgent> ().SetDestination (tempTarget.transform.position);
                 if (playerDistanceTwo < 5) {
-                    guardTwo.transform.LookAt (tempPl.transform.position);
+                    guardTwo.transform.LookAt (player.transform.position);
                     guardTwo.gameObject.GetComponent<Animator> ().SetBool ("isWalking", false);
                     guardTwo.GetComponent<NavMeshAgent> ().SetDestination (guardTwo.transform.position);
                 }

@@ -18,24 +18,21 @@ public class stageTwoManager : MonoBehaviour {
 	private GameObject enemyGuardSpThree;
 	private GameObject enemyGuardSpFour;
 
-	private float timeCounter;
-	private float interval;
+	private float spawnRound;
 	
 
 	// Use this for initialization
 	void Start () {
-		interval = 1f;
-		timeCounter = 0f;
+		spawnRound = 1f;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		timeCounter = Time.timeSinceLevelLoad;
-		// interval counts the ticks: the first spawn comes after 10 s, the next after 20 s, and so
-		// on. One tick is taken per frame, so a long stall fires the missed ticks on following
+		// spawnRound counts the rounds: the first spawn comes after 10 s, the next after 20 s, and
+		// so on. One round is taken per frame, so a long stall fires the missed rounds on following
 		// frames.
-		if(timeCounter > 10f * interval) {
-			interval++;
+		if(Time.timeSinceLevelLoad > 10f * spawnRound) {
+			spawnRound++;
 			
 			// A destroyed GameObject compares equal to null, so each point holds at most one live
 			// guard.

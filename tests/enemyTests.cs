@@ -123,13 +123,13 @@ public class enemyTests {
 		for (int frames = 0; frames < 300 && guard.GetComponent<enemyGuard>().count == 200; frames++) {
 			game.run("1");
 		}
-		Assert.Equal(guard, healer.GetComponentInChildren<enemyHealerHealing>().getTargetName());
+		Assert.Equal(guard, healer.GetComponentInChildren<enemyHealerHealing>().getAidTarget());
 		Assert.True(gap(healer, guard) < 3);
 		Assert.True(Vector3.Dot(healer.transform.forward, (guard.transform.position - healer.transform.position).normalized) > 0.99f);
 		Assert.Equal(202, guard.GetComponent<enemyGuard>().count);
 		game.run("240");
 		Assert.True(guard.GetComponent<enemyGuard>().count > 250);
-		Assert.Equal(healer, healer.GetComponentInChildren<enemyHealerHealing>().getTargetName());
+		Assert.Equal(healer, healer.GetComponentInChildren<enemyHealerHealing>().getAidTarget());
 
 		// A patient standing on a step: the ray back from its feet reaches the healer.
 		guard = enemy("enemyGuard_2");
